@@ -62,11 +62,14 @@ public static class Program
             stickman.SendMessage("OnMouseDrag");
             Engine.Frame();
         }
-        int shown = Engine.Running.OfType<SpriteRenderer>().Count(r => r.gameObject.name == "dot(Clone)" && r.enabled);
-        Say($"aiming: archer at {stickman.transform.rotation.eulerAngles.z:0.0} degrees, hand at {Find<Transform>("/Stickman/rightHand").localPosition.x:0.00}, {shown} trajectory points shown");
+        var dots = Engine.Running.OfType<SpriteRenderer>().Where(r => r.gameObject.name == "dot(Clone)").ToList();
+        Say($"aiming: archer at {stickman.transform.rotation.eulerAngles.z:0.0} degrees, hand at {Find<Transform>("/Stickman/rightHand").localPosition.x:0.00}, "
+            + $"{dots.Count(d => d.enabled)} trajectory points shown, the first at {dots[0].transform.position}, the tenth at {dots[9].transform.position}");
         stickman.SendMessage("OnMouseUp");
-        shown = Engine.Running.OfType<SpriteRenderer>().Count(r => r.gameObject.name == "dot(Clone)" && r.enabled);
-        Say($"released: sound '{AudioSource.lastPlayed.name}', {shown} trajectory points shown");
+        Say($"released: sound '{AudioSource.lastPlayed.name}', {dots.Count(d => d.enabled)} trajectory points shown");
+        Transform flying = GameObject.Find("arrow(Clone)").transform;
+        Engine.Frames(50);
+        Say($"the arrow flies: one second later at {flying.position}");
         int frames = FramesUntil(() => GameObject.Find("/Enemy/arrow(Clone)") != null, 300);
         Say($"after {frames} frames the arrow sticks in: {GameObject.Find("arrow(Clone)")?.transform.parent?.gameObject.name}; score {ScoreController.score}");
 

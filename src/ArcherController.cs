@@ -43,6 +43,15 @@ public class ArcherController : MonoBehaviour {
         //For trajectory
         trajectoryPoints = new List<GameObject>();
         bulletMass = 2;
+        if (showTrajectory)
+        {
+            for (int k = 0; k < numOfTrajectoryPoints; k++)
+            {
+                GameObject point = (GameObject)Instantiate(TrajectoryPointPrefeb);
+                point.GetComponent<Renderer>().enabled = false;
+                trajectoryPoints.Add(point);
+            }
+        }
         //Set Archer's hand
         basicrightHandXPos = rightHand.transform.position.x;
         //Set bowstring
@@ -94,6 +103,11 @@ public class ArcherController : MonoBehaviour {
         // The hand and string pull back by power/900, at most about 1.42 units.
         rightHand.transform.localPosition = new Vector2(0.28f - this.power / 900, 0f);
         bowstring.SetPosition(1, new Vector3(1.66f - this.power / 900, 0, 0));
+        if (showTrajectory)
+        {
+            // The velocity that releasing here gives the arrow: OnMouseUp's force over its mass, for one step.
+            setTrajectoryPoints(departurePoint.position, directionVector * power.magnitude * this.power / bulletMass * Time.fixedDeltaTime);
+        }
     }
 
     void OnMouseUp()
@@ -114,6 +128,10 @@ public class ArcherController : MonoBehaviour {
 
         //Archer's hand and bowstring lihe in fixed direction
         bowstring.SetPosition(1, new Vector3(1.95f, 0, 0));
+        foreach (GameObject point in trajectoryPoints)
+        {
+            point.GetComponent<Renderer>().enabled = false;
+        }
 
         int j = Random.Range(0, arrowSound.Length);
         AudioSource.PlayClipAtPoint(arrowSound[j], transform.position);

@@ -56,6 +56,10 @@ public class ArrowController : MonoBehaviour
                 GetComponent<Rigidbody2D>().simulated = false;
                 transform.SetParent(other.gameObject.transform);
                 isFollowTrajectory = false;
+                if (other.gameObject.tag == "Enemy")
+                {
+                    ScoreController.score += 1;
+                }
             }
         }
     }

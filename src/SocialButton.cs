@@ -5,6 +5,7 @@ public class SocialButton : MonoBehaviour {
 
     public void bt_MoreApp()
     {
+        Application.OpenURL("market://search?q=pub:TelmeTor");
     }
 
     public void bt_RateApp()
