@@ -45,8 +45,6 @@ namespace UnityEngine
         public static Vector2 gravity = new Vector2(0, -9.81f);
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
-        static bool Simulated(Collider2D c) => c.GetComponent<Rigidbody2D>() is Rigidbody2D body && body.simulated;
-
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask) =>
             Engine.Running.OfType<Collider2D>()
                 .Where(c => Vector2.Distance(c.transform.position, point) <= radius && (layerMask & 1 << c.gameObject.layer) != 0)
@@ -62,6 +60,7 @@ namespace UnityEngine
                 body.transform.position += (Vector3)(body.velocity * dt);
             }
             List<Collider2D> colliders = Engine.Running.OfType<Collider2D>().ToList();
+            bool[] simulated = colliders.Select(c => c.GetComponent<Rigidbody2D>() is Rigidbody2D body && body.simulated).ToArray();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int a = 0; a < colliders.Count; a++)
                 for (int b = a + 1; b < colliders.Count; b++)
@@ -69,7 +68,7 @@ namespace UnityEngine
                     Collider2D one = colliders[a], two = colliders[b];
                     Vector2 gap = one.transform.position - two.transform.position;
                     Vector2 reach = (one.Size + two.Size) / 2;
-                    if ((Simulated(one) || Simulated(two)) && System.Math.Abs(gap.x) < reach.x && System.Math.Abs(gap.y) < reach.y)
+                    if ((simulated[a] || simulated[b]) && System.Math.Abs(gap.x) < reach.x && System.Math.Abs(gap.y) < reach.y)
                         now.Add((one, two));
                 }
             foreach ((Collider2D one, Collider2D two) in now.Where(pair => !touching.Contains(pair)).ToList())
