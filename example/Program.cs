@@ -66,7 +66,7 @@ public static class Program
         Say($"aiming: archer at {stickman.transform.rotation.eulerAngles.z:0.0} degrees, hand at {Find<Transform>("/Stickman/rightHand").localPosition.x:0.00}, "
             + $"{dots.Count(d => d.enabled)} trajectory points shown, the first at {dots[0].transform.position}, the tenth at {dots[9].transform.position}");
         stickman.SendMessage("OnMouseUp");
-        Say($"released: sound '{AudioSource.lastPlayed.name}', {dots.Count(d => d.enabled)} trajectory points shown");
+        Say($"released: sound '{AudioSource.lastPlayed.name}', hand back at {Find<Transform>("/Stickman/rightHand").localPosition.x:0.00}, {dots.Count(d => d.enabled)} trajectory points shown");
         Transform flying = GameObject.Find("arrow(Clone)").transform;
         Engine.Frames(50);
         Say($"the arrow flies: one second later at {flying.position}");

@@ -127,6 +127,7 @@ public class ArcherController : MonoBehaviour {
         generatedArrow.GetComponent<Rigidbody2D>().AddForce(directionVector * distance.magnitude * power);
 
         //Archer's hand and bowstring lihe in fixed direction
+        rightHand.transform.localPosition = new Vector2(0.28f, 0f);
         bowstring.SetPosition(1, new Vector3(1.95f, 0, 0));
         foreach (GameObject point in trajectoryPoints)
         {

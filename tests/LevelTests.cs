@@ -53,6 +53,7 @@ public class LevelTests
         Assert.Equal(1.66f - 1280 / 900f, Stickman.GetComponent<LineRenderer>().GetPosition(1).x, 3);
 
         Game.Mouse(Stickman, "OnMouseUp", -16, 8);
+        Assert.Equal(0.28f, Game.Find<Transform>("/Stickman/rightHand").localPosition.x, 3);
         Rigidbody2D arrow = Game.Find<Rigidbody2D>("arrow(Clone)");
         Assert.Equal(4 * 1280 / 2 * 0.02f, arrow.velocity.magnitude, 2);
         Assert.Equal(arrow.velocity.x, arrow.velocity.y, 3);
