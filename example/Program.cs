@@ -62,11 +62,12 @@ public static class Program
             stickman.SendMessage("OnMouseDrag");
             Engine.Frame();
         }
+        Transform hand = Find<Transform>("/Stickman/rightHand");
         var dots = Engine.Running.OfType<SpriteRenderer>().Where(r => r.gameObject.name == "dot(Clone)").ToList();
-        Say($"aiming: archer at {stickman.transform.rotation.eulerAngles.z:0.0} degrees, hand at {Find<Transform>("/Stickman/rightHand").localPosition.x:0.00}, "
+        Say($"aiming: archer at {stickman.transform.rotation.eulerAngles.z:0.0} degrees, hand at {hand.localPosition.x:0.00}, "
             + $"{dots.Count(d => d.enabled)} trajectory points shown, the first at {dots[0].transform.position}, the tenth at {dots[9].transform.position}");
         stickman.SendMessage("OnMouseUp");
-        Say($"released: sound '{AudioSource.lastPlayed.name}', hand back at {Find<Transform>("/Stickman/rightHand").localPosition.x:0.00}, {dots.Count(d => d.enabled)} trajectory points shown");
+        Say($"released: sound '{AudioSource.lastPlayed.name}', hand back at {hand.localPosition.x:0.00}, {dots.Count(d => d.enabled)} trajectory points shown");
         Transform flying = GameObject.Find("arrow(Clone)").transform;
         Engine.Frames(50);
         Say($"the arrow flies: one second later at {flying.position}");
