@@ -47,7 +47,7 @@ public class ArcherController : MonoBehaviour {
         {
             for (int k = 0; k < numOfTrajectoryPoints; k++)
             {
-                GameObject point = (GameObject)Instantiate(TrajectoryPointPrefeb);
+                GameObject point = Instantiate(TrajectoryPointPrefeb);
                 point.GetComponent<Renderer>().enabled = false;
                 trajectoryPoints.Add(point);
             }
@@ -122,7 +122,7 @@ public class ArcherController : MonoBehaviour {
         
         //Generate a bullet
         int i = 0;
-        GameObject generatedArrow = (GameObject)Instantiate(bullets[i], departurePoint.transform.position, transform.rotation);        
+        GameObject generatedArrow = Instantiate(bullets[i], departurePoint.transform.position, transform.rotation);        
         //Apply force to the generated bullet
         generatedArrow.GetComponent<Rigidbody2D>().AddForce(directionVector * distance.magnitude * power);
 
@@ -149,8 +149,8 @@ public class ArcherController : MonoBehaviour {
         time += 0.1f;
         for (int i = 0; i < numOfTrajectoryPoints; i++)
         {
-            float x = (float)(velocity * time * Mathf.Cos(angle * Mathf.Deg2Rad));
-            float y = (float)(velocity * time * Mathf.Sin(angle * Mathf.Deg2Rad) - (Physics2D.gravity.magnitude * time * time / 2.0f));
+            float x = velocity * time * Mathf.Cos(angle * Mathf.Deg2Rad);
+            float y = velocity * time * Mathf.Sin(angle * Mathf.Deg2Rad) - (Physics2D.gravity.magnitude * time * time / 2.0f);
             Vector3 pos = new Vector3(pStartPosition.x + x, pStartPosition.y + y, 2);
             trajectoryPoints[i].transform.position = pos;
             trajectoryPoints[i].GetComponent<Renderer>().enabled = true;
