@@ -115,14 +115,12 @@ public class ArcherController : MonoBehaviour {
         arrow.SetActive(false);
 
         //Calculate the direction vector by last position of mouse
-        Vector3 temp = cam.ScreenToWorldPoint(Input.mousePosition);
         // Uses endPoint from the last drag, not the release position.
         Vector2 distance = startPoint - endPoint;
         distance = Vector2.ClampMagnitude(distance, 4);
         
         //Generate a bullet
-        int i = 0;
-        GameObject generatedArrow = Instantiate(bullets[i], departurePoint.transform.position, transform.rotation);        
+        GameObject generatedArrow = Instantiate(bullets[0], departurePoint.transform.position, transform.rotation);        
         //Apply force to the generated bullet
         generatedArrow.GetComponent<Rigidbody2D>().AddForce(directionVector * distance.magnitude * power);
 
