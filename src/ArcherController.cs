@@ -94,19 +94,19 @@ public class ArcherController : MonoBehaviour {
         //Capture current mouse position
         endPoint = new Vector2(temp.x, temp.y);
         //Calculate the power while dragging
-        Vector2 power = startPoint - endPoint;
+        Vector2 distance = startPoint - endPoint;
         // Drag length is capped at 4 world units, so power tops out at 4 * 320 = 1280.
-        power = Vector2.ClampMagnitude(power, 4);
+        distance = Vector2.ClampMagnitude(distance, 4);
         
-        this.power = power.magnitude * 320f;
+        power = distance.magnitude * 320f;
         
         // The hand and string pull back by power/900, at most about 1.42 units.
-        rightHand.transform.localPosition = new Vector2(0.28f - this.power / 900, 0f);
-        bowstring.SetPosition(1, new Vector3(1.66f - this.power / 900, 0, 0));
+        rightHand.transform.localPosition = new Vector2(0.28f - power / 900, 0f);
+        bowstring.SetPosition(1, new Vector3(1.66f - power / 900, 0, 0));
         if (showTrajectory)
         {
             // The velocity that releasing here gives the arrow: OnMouseUp's force over its mass, for one step.
-            setTrajectoryPoints(departurePoint.position, directionVector * power.magnitude * this.power / bulletMass * Time.fixedDeltaTime);
+            setTrajectoryPoints(departurePoint.position, directionVector * distance.magnitude * power / bulletMass * Time.fixedDeltaTime);
         }
     }
 
