@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ArrowController : MonoBehaviour
 {
-    private bool isStack;
+    private bool isStuck;
     public Sprite spr;
     public bool isFollowTrajectory;
     private Rigidbody2D bulletRigidbody;
@@ -16,7 +16,7 @@ public class ArrowController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (!isStack)
+        if (!isStuck)
         {
             return;
         }
@@ -39,9 +39,9 @@ public class ArrowController : MonoBehaviour
     void OnTriggerEnter2D(Collider2D other)
     {
         // The first trigger contact of any kind stops the arrow turning along its path.
-        if (!isStack)
+        if (!isStuck)
         {
-            isStack = true;
+            isStuck = true;
             isFollowTrajectory = false;
         }
         if (other.gameObject.tag == "Ground" || other.gameObject.tag == "Enemy" || other.gameObject.tag == "Archer")
