@@ -5,9 +5,9 @@ public class SoundBt : MonoBehaviour {
     public Sprite soundOn;
     public Sprite soundOff;
     /// <summary>
-    /// 0 means sound on and 1 means off. A missing key defaults to 0.
+    /// 1 means sound off and 0 means on, stored under the key isSoundOn. A missing key defaults to 0.
     /// </summary>
-    private int isSoundOn;
+    private int isSoundOff;
     private Image img;
 
     void Awake()
@@ -17,7 +17,7 @@ public class SoundBt : MonoBehaviour {
         {
             PlayerPrefs.SetInt("isSoundOn", 0);
         }
-        isSoundOn = PlayerPrefs.GetInt("isSoundOn");
+        isSoundOff = PlayerPrefs.GetInt("isSoundOn");
     }
 
 	/// <summary>
@@ -25,7 +25,7 @@ public class SoundBt : MonoBehaviour {
 	/// </summary>
 	void Update()
     {
-        if(isSoundOn == 0)
+        if(isSoundOff == 0)
         {
             img.sprite = soundOn;
             AudioListener.volume = 1;
@@ -39,14 +39,14 @@ public class SoundBt : MonoBehaviour {
 
     public void BtSound()
     {
-        if (isSoundOn == 0)
+        if (isSoundOff == 0)
         {
-            isSoundOn = 1;
+            isSoundOff = 1;
         }
         else
         {
-            isSoundOn = 0;
+            isSoundOff = 0;
         }
-        PlayerPrefs.SetInt("isSoundOn", isSoundOn);
+        PlayerPrefs.SetInt("isSoundOn", isSoundOff);
     }
 }
