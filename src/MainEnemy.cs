@@ -105,25 +105,25 @@ public class MainEnemy : MonoBehaviour
         // in degrees that bounds the random aim.
         Vector2 direction = new Vector2(srcX - targetX, srcY - targetY);
         direction.Normalize();
-        float temp = Mathf.Asin(direction.y) * Mathf.Rad2Deg;
+        float elevation = Mathf.Asin(direction.y) * Mathf.Rad2Deg;
         if(isLeftSide == false)
         {
-            angle = Random.Range(-65f, temp - 5f);
+            angle = Random.Range(-65f, elevation - 5f);
         }
         else
         {
-            angle = Random.Range(65f, temp + 5f);
+            angle = Random.Range(65f, elevation + 5f);
         }
         //Get the power
         float xDist = (targetX - srcX);
         // Flight time comes from y(t) = target height, so t = sqrt(2 * (srcY + xDist * tan(angle)
         // - targetY) / 9.81). The bracket must be positive for Sqrt to return a real time.
-        float time = (2 * (srcY + xDist * Mathf.Tan(angle * Mathf.Deg2Rad) - targetY));
-        float t2 = time / 9.81f;
-        float t1 = Mathf.Sqrt(t2);
+        float twiceDrop = (2 * (srcY + xDist * Mathf.Tan(angle * Mathf.Deg2Rad) - targetY));
+        float timeSquared = twiceDrop / 9.81f;
+        float flightTime = Mathf.Sqrt(timeSquared);
         // Launch speed is horizontal distance over time, divided by cos(angle). For example, xDist
         // 10, t 1 and angle 0 give 10.
-        power = xDist / t1 / Mathf.Cos(angle * Mathf.Deg2Rad);
+        power = xDist / flightTime / Mathf.Cos(angle * Mathf.Deg2Rad);
         // Adds up to 2 units of noise either way so the shots vary.
         power = power + Random.Range(-2f, 2f);
     }
@@ -132,19 +132,19 @@ public class MainEnemy : MonoBehaviour
     {
         // The interpolation factor reaches 1 after 0.5 s. Lerp clamps it, so the pose then holds
         // for the rest of the draw.
-        float currentTime = (Time.time - startTime) / 0.5f;
-        transform.rotation = Quaternion.AngleAxis(Mathf.Lerp(previousAngle, angle, currentTime), Vector3.forward);
+        float drawProgress = (Time.time - startTime) / 0.5f;
+        transform.rotation = Quaternion.AngleAxis(Mathf.Lerp(previousAngle, angle, drawProgress), Vector3.forward);
         if(isLeftSide == false)
         {
             // The hand and bowstring pull back by power/50, for example 0.4 units at power 20. The
             // sign flips for the left-side archer.
-            rightHand.transform.localPosition = new Vector2(Mathf.Lerp(0, power / 50, currentTime), 0);
-            bowstring.SetPosition(1, new Vector3(Mathf.Lerp(1.18f, 1.18f + power / 50, currentTime), 0, 0));
+            rightHand.transform.localPosition = new Vector2(Mathf.Lerp(0, power / 50, drawProgress), 0);
+            bowstring.SetPosition(1, new Vector3(Mathf.Lerp(1.18f, 1.18f + power / 50, drawProgress), 0, 0));
         }
         else
         {
-            rightHand.transform.localPosition = new Vector2(Mathf.Lerp(0, 0 - power / 50, currentTime), 0);
-            bowstring.SetPosition(1, new Vector3(Mathf.Lerp(1.18f, 1.18f - power / 50, currentTime), 0, 0));
+            rightHand.transform.localPosition = new Vector2(Mathf.Lerp(0, 0 - power / 50, drawProgress), 0);
+            bowstring.SetPosition(1, new Vector3(Mathf.Lerp(1.18f, 1.18f - power / 50, drawProgress), 0, 0));
         }
     }
 
